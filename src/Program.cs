@@ -1,0 +1,34 @@
+using System;
+using XSDVal.Clases;
+
+namespace XSDVal
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            XSDUtils x = new XSDUtils();
+            string xml = "";
+            string xsd = "";
+            // Arguments are lowercased before matching, so the /xml: and /xsd: prefixes are
+            // case-insensitive, and the extracted paths come out lowercased too.
+            foreach (string s in args) {
+                string arg = s.ToLower();
+                if (arg.IndexOf("/xml:") == 0) xml = arg.Substring(5) ;
+                else if (arg.IndexOf("/xsd:") == 0) xsd = arg.Substring(5);
+            }
+            try
+            {
+                
+                // A missing switch leaves the path as an empty string and passes it on as is.
+                string logs = x.ValidateXMLWithXSD(xml, xsd);
+
+                if ( logs != "")  Console.WriteLine(logs);
+            }
+            catch (System.IO.IOException e)
+            {
+                Console.WriteLine(e.Message);
+            }
+        }
+    }
+}
