@@ -11,11 +11,11 @@ namespace XSDVal
             string xml = "";
             string xsd = "";
             // Arguments are lowercased before matching, so the /xml: and /xsd: prefixes are
-            // case-insensitive, and the extracted paths come out lowercased too.
+            // case-insensitive; the paths are taken from the arguments as typed.
             foreach (string s in args) {
                 string arg = s.ToLower();
-                if (arg.IndexOf("/xml:") == 0) xml = arg.Substring(5) ;
-                else if (arg.IndexOf("/xsd:") == 0) xsd = arg.Substring(5);
+                if (arg.IndexOf("/xml:") == 0) xml = s.Substring(5) ;
+                else if (arg.IndexOf("/xsd:") == 0) xsd = s.Substring(5);
             }
             try
             {
