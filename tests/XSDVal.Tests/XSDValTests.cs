@@ -46,7 +46,7 @@ namespace XSDVal.Tests
             return sw.ToString();
         }
 
-        static string Main(params string[] args)
+        static string Ejecutar(params string[] args)
         {
             return Salida(() => typeof(XSDUtils).Assembly.EntryPoint.Invoke(null, new object[] { args }));
         }
@@ -55,18 +55,18 @@ namespace XSDVal.Tests
         public void LaLineaDeComandosImprimeLosErroresDelDocumento()
         {
             string xsd = Escribir("Muestras/Paciente.xsd", XSD);
-            string roto = Main("/xml:" + Escribir("Muestras/Paciente.xml", XML_ROTO), "/XSD:" + xsd);
+            string roto = Ejecutar("/xml:" + Escribir("Muestras/Paciente.xml", XML_ROTO), "/XSD:" + xsd);
             Assert.Contains("ERROR:", roto);
             Assert.Contains("vieja", roto);
             Assert.Contains("extra", roto);
 
-            Assert.Equal("", Main("/xml:" + Escribir("Muestras/Valido.xml", XML_VALIDO), "/xsd:" + xsd));
+            Assert.Equal("", Ejecutar("/xml:" + Escribir("Muestras/Valido.xml", XML_VALIDO), "/xsd:" + xsd));
         }
 
         [Fact]
         public void LaLineaDeComandosImprimeElMensajeSiFaltaElXml()
         {
-            string salida = Main("/xml:Muestras/NoExiste.xml", "/xsd:" + Escribir("Muestras/Paciente.xsd", XSD));
+            string salida = Ejecutar("/xml:Muestras/NoExiste.xml", "/xsd:" + Escribir("Muestras/Paciente.xsd", XSD));
             Assert.Contains("NoExiste.xml", salida);
             Assert.DoesNotContain("ERROR:", salida);
         }
