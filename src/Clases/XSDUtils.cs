@@ -60,6 +60,7 @@ namespace XSDVal.Clases
 
 
             xmlSchema = XmlSchema.Read(xtr, new ValidationEventHandler(ValidationError));
+            xtr.Close();
             xmlScmCln.Add(xmlSchema);
 
             //----------------- para cargar el XML --------
@@ -68,15 +69,12 @@ namespace XSDVal.Clases
             validador.ValidationEventHandler += new ValidationEventHandler(ValidationError);
             validador.Schemas.Add(xmlScmCln);
 
-            // Cleared again after the schema read, so errors raised while reading bundle.xsd are
-            // printed but do not affect the returned value.
-            isValid = true;
-            exceptionList = new List<string>();
             // The read loop has no body because validation happens as a side effect of reading to
             // the end.
             while (validador.Read())
             {
             }
+            validador.Close();
 
             return isValid;
         }
@@ -128,9 +126,7 @@ namespace XSDVal.Clases
                 }
             };
 
-            // The reader is never disposed, so the XML file stays open until the reader is
-            // collected.
-            var reader = XmlReader.Create(xmlPath, settings);
+            using var reader = XmlReader.Create(xmlPath, settings);
             while (reader.Read())
             {
                 //nothing
@@ -157,6 +153,7 @@ namespace XSDVal.Clases
             // schema is read.
             xtr.XmlResolver = null;
             XmlSchema xmlSch = System.Xml.Schema.XmlSchema.Read(xtr, new ValidationEventHandler(ValidationCallback));
+            xtr.Close();
             return xmlSch;
         }
 

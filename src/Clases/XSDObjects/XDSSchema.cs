@@ -14,6 +14,7 @@ namespace XSDVal.Clases.XSDObjects
             XmlSchema xmlSch = System.Xml.Schema.XmlSchema.Read(
                 xtr,
                 new ValidationEventHandler(ValidationCallback));
+            xtr.Close();
             return xmlSch;
         }
         /// <summary>
