@@ -148,12 +148,11 @@ namespace XSDVal.Clases
         //------------------
         private XmlSchema getSchema(string pathFile)
         {
-            XmlTextReader xtr = new XmlTextReader(pathFile);
+            using XmlTextReader xtr = new XmlTextReader(pathFile);
             // A null resolver keeps the reader from fetching external DTDs or entities while the
             // schema is read.
             xtr.XmlResolver = null;
             XmlSchema xmlSch = System.Xml.Schema.XmlSchema.Read(xtr, new ValidationEventHandler(ValidationCallback));
-            xtr.Close();
             return xmlSch;
         }
 

@@ -9,12 +9,11 @@ namespace XSDVal.Clases.XSDObjects
         {
             // With no resolver, references inside the schema file are not fetched over the network
             // or disk while reading.
-            XmlTextReader xtr = new XmlTextReader(pathFile);
+            using XmlTextReader xtr = new XmlTextReader(pathFile);
             xtr.XmlResolver = null;
             XmlSchema xmlSch = System.Xml.Schema.XmlSchema.Read(
                 xtr,
                 new ValidationEventHandler(ValidationCallback));
-            xtr.Close();
             return xmlSch;
         }
         /// <summary>
