@@ -152,8 +152,7 @@ namespace XSDVal.Clases
             // A null resolver keeps the reader from fetching external DTDs or entities while the
             // schema is read.
             xtr.XmlResolver = null;
-            XmlSchema xmlSch = System.Xml.Schema.XmlSchema.Read(xtr, new ValidationEventHandler(ValidationCallback));
-            return xmlSch;
+            return System.Xml.Schema.XmlSchema.Read(xtr, new ValidationEventHandler(ValidationCallback));
         }
 
         private XmlSchemaImport getSchemaImport(string nameSpace, string pathFile)

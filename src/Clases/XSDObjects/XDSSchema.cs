@@ -11,10 +11,9 @@ namespace XSDVal.Clases.XSDObjects
             // or disk while reading.
             using XmlTextReader xtr = new XmlTextReader(pathFile);
             xtr.XmlResolver = null;
-            XmlSchema xmlSch = System.Xml.Schema.XmlSchema.Read(
+            return System.Xml.Schema.XmlSchema.Read(
                 xtr,
                 new ValidationEventHandler(ValidationCallback));
-            return xmlSch;
         }
         /// <summary>
         /// An empty callback drops schema read warnings and errors silently, so a bad file can fail
