@@ -235,16 +235,14 @@ namespace XSDVal.Clases
         {
             // Every item in Includes is cast to XmlSchemaExternal; includes, imports and redefines
             // all derive from it.
-            foreach (XmlSchemaObject o in schema.Includes)
+            foreach (XmlSchemaExternal e in schema.Includes)
             {
-                var e = (XmlSchemaExternal)o;
                 if (e.SchemaLocation != null)
                 {
                     Console.WriteLine("External SchemaLocation: {0}", e.SchemaLocation);
                 }
-                if (e is XmlSchemaImport)
+                if (e is XmlSchemaImport i)
                 {
-                    var i = e as XmlSchemaImport;
                     Console.WriteLine("Imported namespace: {0}", i.Namespace);
                 }
                 if (e.Schema != null)
